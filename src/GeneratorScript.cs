@@ -181,11 +181,14 @@ public class GeneratorScript : MonoBehaviour
 
         int randomAsteroidIndex = UnityEngine.Random.Range(0, 2);
 
-        GameObject asteroidNew = (GameObject)Instantiate(asteroid);
-        
+        GameObject asteroidNew;
         if (volcanoType == 3)
         {
             asteroidNew = (GameObject)Instantiate(asteroid_big);
+        }
+        else
+        {
+            asteroidNew = (GameObject)Instantiate(asteroid);
         }
         asteroidNew.transform.position = new Vector3((float)volkano.transform.position.x, (float)volkano.transform.position.y, -2F);
         Rigidbody2D rb = asteroidNew.GetComponent<Rigidbody2D>();

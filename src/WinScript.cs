@@ -23,6 +23,7 @@ public class WinScript : MonoBehaviour
 
     public void Quit()
     {
+        Application.Quit();
     }
 
     public void QuitToMainMenu()
@@ -32,10 +33,11 @@ public class WinScript : MonoBehaviour
 
     public void SoundOn()
     {
-
+        GamePreferences.SetIsSoundOn(true);
     }
 
     public void SoundOff()
     {
+        GamePreferences.SetIsSoundOn(false);
     }
 }
