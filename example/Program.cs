@@ -75,7 +75,11 @@ public static class Program
     /// <summary>The scene's name, the texts on screen and, when asked, the objects in the camera's view.</summary>
     public static string Screen(bool withObjects)
     {
-        var screen = new StringBuilder(EngineHost.running ? "== " + EngineHost.sceneName + "\n" : "== quit\n");
+        if (!EngineHost.running)
+        {
+            return "== quit\n";
+        }
+        var screen = new StringBuilder("== " + EngineHost.sceneName + "\n");
         foreach (Text text in Object.FindObjectsOfType<Text>().Where(t => OnScreen(t.transform)))
         {
             Transform parent = text.transform.parent;

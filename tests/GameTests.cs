@@ -231,6 +231,7 @@ public class GameTests
         var generator = Object.FindObjectOfType<GeneratorScript>();
         generator.StartCoroutine(generator.BattleRecursive(0, Object.FindObjectOfType<Volcano>().gameObject, 3));
         Frames(1);
+        Assert.DoesNotContain(Object.FindObjectsOfType<Asteroid>(), a => a.transform.position.x == 0);
         Asteroid big = Object.FindObjectsOfType<Asteroid>().Last(a => a.gameObject.name == "BigAsteroid");
         big.transform.position = new Vector3(0, -200);
         Frames(52);
@@ -319,8 +320,10 @@ public class GameTests
         GamePreferences.SetMaxLevel(5);
         GamePreferences.SetCurrentLevel(4);
         GamePreferences.SetIsSoundOn(false);
-        string[] saved = File.ReadAllLines(PlayerPrefs.file);
-        File.WriteAllLines(PlayerPrefs.file, saved);
+        string saved = PlayerPrefs.file;
+        PlayerPrefs.file = saved + "-other";
+        Assert.Equal(1, GamePreferences.GetMaxLevel());
+        PlayerPrefs.file = saved;
         Assert.Equal(5, GamePreferences.GetMaxLevel());
         Assert.Equal(4, GamePreferences.GetCurrentLevel());
         Assert.False(GamePreferences.GetIsSoundOn());
