@@ -86,7 +86,7 @@ public static class Program
             bool onButton = parent?.GetComponent<Button>() != null;
             screen.AppendFormat("  {0}{1}: {2}\n", onButton ? parent.gameObject.name : text.gameObject.name, onButton ? " (button)" : "", text.text);
         }
-        foreach (GameObject control in Scenes.held.Keys.Where(c => Object.FindObjectsOfType<Image>().Any(i => i.gameObject == c)))
+        foreach (GameObject control in Object.FindObjectsOfType<Image>().Select(i => i.gameObject).Where(Scenes.held.ContainsKey))
         {
             screen.AppendFormat("  {0} (hold)\n", control.name);
         }
