@@ -59,7 +59,7 @@ public class GeneratorScript : MonoBehaviour
 
     private void AddRoom(float farhtestRoomEndX)
     {
-        GameObject room = (GameObject)Instantiate(currentRooms[0]);
+        GameObject room = Instantiate(currentRooms[0]);
         // The width is measured once from the first room's renderer. Every later room is assumed
         // to have that same width.
         if (screenWidthInPx == 0)
@@ -106,18 +106,18 @@ public class GeneratorScript : MonoBehaviour
                 switch (type)
                 {
                     case 1:
-                        volcano = (GameObject)Instantiate(volkano1);
+                        volcano = Instantiate(volkano1);
                         break;
                     case 2:
                         // volcanoY is not reset inside the loop. Each type 2 or 3 volcano raises
                         // every later one in the same room by 0.5.
                         volcanoY += 0.5f;
-                        volcano = (GameObject)Instantiate(volkano2);
+                        volcano = Instantiate(volkano2);
 
                         break;
                     case 3:
                         volcanoY += 0.5f;
-                        volcano = (GameObject)Instantiate(volkano3);
+                        volcano = Instantiate(volkano3);
 
                         break;
                 }
@@ -131,12 +131,12 @@ public class GeneratorScript : MonoBehaviour
         // pad is placed only the first time.
         if (addedRooms > level)
         {
-            GameObject wall = (GameObject)Instantiate(wallRight);
+            GameObject wall = Instantiate(wallRight);
             wall.transform.position = new Vector3(roomCenter + screenWidthInPx, 0, -1);
 
             if (!rightPlatformAdded)
             {
-                GameObject rp = (GameObject)Instantiate(platformRight);
+                GameObject rp = Instantiate(platformRight);
                 rp.tag = GameConstants.TAG_PLATFORM_FINISH;
                 rp.transform.position = new Vector3(roomCenter + rp.GetComponent<Renderer>().bounds.size.x, GameConstants.PLATFORM_Y, -1);
 
@@ -184,13 +184,13 @@ public class GeneratorScript : MonoBehaviour
         GameObject asteroidNew;
         if (volcanoType == 3)
         {
-            asteroidNew = (GameObject)Instantiate(asteroid_big);
+            asteroidNew = Instantiate(asteroid_big);
         }
         else
         {
-            asteroidNew = (GameObject)Instantiate(asteroid);
+            asteroidNew = Instantiate(asteroid);
         }
-        asteroidNew.transform.position = new Vector3((float)volkano.transform.position.x, (float)volkano.transform.position.y, -2F);
+        asteroidNew.transform.position = new Vector3(volkano.transform.position.x, volkano.transform.position.y, -2F);
         Rigidbody2D rb = asteroidNew.GetComponent<Rigidbody2D>();
         // Integer Range excludes the max, so x is -120 to -11, y is 50 to 79 and the multiplier is
         // 50 to 89.
@@ -198,7 +198,7 @@ public class GeneratorScript : MonoBehaviour
         int forceY = UnityEngine.Random.Range(50, 80);
 
         int forceAll = UnityEngine.Random.Range(50, 90);
-        Vector3 dir = new Vector3((float)volkano.transform.position.x + forceX, (float)volkano.transform.position.y + forceY);
+        Vector3 dir = new Vector3(volkano.transform.position.x + forceX, volkano.transform.position.y + forceY);
 
         rb.AddForce(dir * forceAll);
 
