@@ -161,7 +161,7 @@ public class GeneratorScript : MonoBehaviour
         StartCoroutine(BattleRecursive(UnityEngine.Random.Range(rangeTimeMin, 8.0f), volkano, volcanoType));
     }
 
-    public System.Collections.IEnumerator WaitForAteroid(float time)
+    public IEnumerator WaitForAteroid(float time)
     {
         float start = Time.realtimeSinceStartup;
         while (Time.realtimeSinceStartup < start + time)

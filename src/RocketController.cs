@@ -128,7 +128,7 @@ public class RocketController : MonoBehaviour
     {
         // The one-second delay lets the death sound and animation play before the scene changes.
         yield return new WaitForSeconds(time);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(GameConstants.SCENE_GAME_OVER);
+        SceneManager.LoadScene(GameConstants.SCENE_GAME_OVER);
         target.gameObject.SetActive(false);
 
     }
@@ -140,7 +140,7 @@ public class RocketController : MonoBehaviour
     private IEnumerator GameWinDelayTransition(float time)
     {
         yield return new WaitForSeconds(time);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(GameConstants.SCENE_TRANSITION);
+        SceneManager.LoadScene(GameConstants.SCENE_TRANSITION);
     }
 
     IEnumerator FinishCR()

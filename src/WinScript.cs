@@ -5,7 +5,7 @@ public class WinScript : MonoBehaviour
 {
     public void TryAgain()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(GameConstants.SCENE_GAME_PLAY);
+        SceneManager.LoadScene(GameConstants.SCENE_GAME_PLAY);
     }
 
     public void NextLevel()
@@ -18,7 +18,7 @@ public class WinScript : MonoBehaviour
 
         // The gameplay scene reads this level when it loads, for example to size the fuel.
         GamePreferences.SetCurrentLevel(nextLevel);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(GameConstants.SCENE_GAME_PLAY);
+        SceneManager.LoadScene(GameConstants.SCENE_GAME_PLAY);
     }
 
     public void Quit()
@@ -28,7 +28,7 @@ public class WinScript : MonoBehaviour
 
     public void QuitToMainMenu()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(GameConstants.SCENE_MAIN_MENU);
+        SceneManager.LoadScene(GameConstants.SCENE_MAIN_MENU);
     }
 
     public void SoundOn()
