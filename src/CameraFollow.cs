@@ -23,9 +23,9 @@ public class CameraFollow : MonoBehaviour
         // no longer alive, the camera stays where it is.
         if (rocketController.isAlive)
         {
-            Vector3 testCam = transform.position;
-            testCam.x = targetObject.transform.position.x;
-            transform.position = testCam;
+            Vector3 cameraPosition = transform.position;
+            cameraPosition.x = targetObject.transform.position.x;
+            transform.position = cameraPosition;
         }
     }
 }

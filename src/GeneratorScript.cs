@@ -25,7 +25,7 @@ public class GeneratorScript : MonoBehaviour
     public List<GameObject> currentRooms;
 
     float screenWidthInPoints;
-    float screenWidthInPx;
+    float roomWidth;
     int level;
     int addedRooms;
     float volcanoPositionY;
@@ -57,26 +57,25 @@ public class GeneratorScript : MonoBehaviour
         GenerateRoomIfRequired();
     }
 
-    private void AddRoom(float farhtestRoomEndX)
+    private void AddRoom(float farthestRoomEndX)
     {
         GameObject room = Instantiate(currentRooms[0]);
         // The width is measured once from the first room's renderer. Every later room is assumed
         // to have that same width.
-        if (screenWidthInPx == 0)
+        if (roomWidth == 0)
         {
-            screenWidthInPx = room.GetComponent<Renderer>().bounds.size.x;
+            roomWidth = room.GetComponent<Renderer>().bounds.size.x;
         }
-        float roomWidth = screenWidthInPx;
         // Rooms abut: with the farthest end at 20 and width 20, the new center is 30.
-        float roomCenter = farhtestRoomEndX + roomWidth * 0.5f;
+        float roomCenter = farthestRoomEndX + roomWidth * 0.5f;
         room.transform.position = new Vector3(roomCenter, 0, 0);
         currentRooms.Add(room);
 
         addedRooms++;
 
         // Volcano offsets fall within half a room either side of the room center.
-        int volcanoXwidth = -1 * (int)screenWidthInPx / 2;
-        int volcanoYwidth = (int)screenWidthInPx / 2;
+        int volcanoXMin = -1 * (int)roomWidth / 2;
+        int volcanoXMax = (int)roomWidth / 2;
         if (level > 1)
         {
             System.Random rnd = new System.Random();
@@ -101,7 +100,7 @@ public class GeneratorScript : MonoBehaviour
             {
                 // The upper bound of Next is exclusive, so type is 1, 2 or 3.
                 int type = rnd.Next(1, 4);
-                int volcanoX = rnd.Next(volcanoXwidth, volcanoYwidth);
+                int volcanoX = rnd.Next(volcanoXMin, volcanoXMax);
                 GameObject volcano = null;
                 switch (type)
                 {
@@ -132,7 +131,7 @@ public class GeneratorScript : MonoBehaviour
         if (addedRooms > level)
         {
             GameObject wall = Instantiate(wallRight);
-            wall.transform.position = new Vector3(roomCenter + screenWidthInPx, 0, -1);
+            wall.transform.position = new Vector3(roomCenter + roomWidth, 0, -1);
 
             if (!rightPlatformAdded)
             {
@@ -215,14 +214,13 @@ public class GeneratorScript : MonoBehaviour
         // screen ahead.
         float removeRoomX = playerX - screenWidthInPoints * 0.5f;
         float addRoomX = playerX + screenWidthInPoints;
-        float farhtestRoomEndX = 0;
+        float farthestRoomEndX = 0;
         foreach (var room in currentRooms)
         {
-            if (screenWidthInPx == 0)
+            if (roomWidth == 0)
             {
-                screenWidthInPx = room.GetComponent<Renderer>().bounds.size.x;
+                roomWidth = room.GetComponent<Renderer>().bounds.size.x;
             }
-            float roomWidth = screenWidthInPx;
 
             float roomStartX = room.transform.position.x - (roomWidth * 0.5f);
             float roomEndX = roomStartX + roomWidth;
@@ -233,7 +231,7 @@ public class GeneratorScript : MonoBehaviour
                 addRooms = false;
             if (roomEndX < removeRoomX)
                 roomsToRemove.Add(room);
-            farhtestRoomEndX = Mathf.Max(farhtestRoomEndX, roomEndX);
+            farthestRoomEndX = Mathf.Max(farthestRoomEndX, roomEndX);
         }
 
         foreach (var room in roomsToRemove)
@@ -242,6 +240,6 @@ public class GeneratorScript : MonoBehaviour
         }
 
         if (addRooms)
-            AddRoom(farhtestRoomEndX);
+            AddRoom(farthestRoomEndX);
     }
 }
