@@ -121,7 +121,7 @@ public class GeneratorScript : MonoBehaviour
                         break;
                 }
                 volcano.transform.position = new Vector3(roomCenter + volcanoX, volcanoY, -1);
-                setAsteroidsEssential(volcano, type);
+                startThrowingAsteroids(volcano, type);
 
             }
         }
@@ -148,7 +148,7 @@ public class GeneratorScript : MonoBehaviour
         }
     }
 
-    void setAsteroidsEssential(GameObject volkano, int volcanoType)
+    void startThrowingAsteroids(GameObject volkano, int volcanoType)
     {
         // Minimum delay between throws shrinks 0.1 s per level, e.g. 4.5 s at level 5. It never
         // goes below 3 s, and the maximum stays at 8 s.
@@ -157,10 +157,10 @@ public class GeneratorScript : MonoBehaviour
         {
             rangeTimeMin = 3.0f;
         }
-        StartCoroutine(BattleRecursive(UnityEngine.Random.Range(rangeTimeMin, 8.0f), volkano, volcanoType));
+        StartCoroutine(ThrowAsteroidsRecursive(UnityEngine.Random.Range(rangeTimeMin, 8.0f), volkano, volcanoType));
     }
 
-    public IEnumerator WaitForAteroid(float time)
+    public IEnumerator WaitForAsteroid(float time)
     {
         float start = Time.realtimeSinceStartup;
         while (Time.realtimeSinceStartup < start + time)
@@ -174,7 +174,7 @@ public class GeneratorScript : MonoBehaviour
     /// Throws one asteroid, then repeats forever with the same delay for as long as this generator
     /// runs.
     /// </summary>
-    public IEnumerator BattleRecursive(float time, GameObject volkano, int volcanoType)
+    public IEnumerator ThrowAsteroidsRecursive(float time, GameObject volkano, int volcanoType)
     {
         yield return new WaitForSeconds(time);
 
@@ -202,7 +202,7 @@ public class GeneratorScript : MonoBehaviour
         rb.AddForce(dir * forceAll);
 
         rb.MoveRotation(rb.rotation * 5f * Time.deltaTime);
-        yield return StartCoroutine(BattleRecursive(time, volkano, volcanoType));
+        yield return StartCoroutine(ThrowAsteroidsRecursive(time, volkano, volcanoType));
     }
 
     private void GenerateRoomIfRequired()

@@ -229,7 +229,7 @@ public class GameTests
         Assert.DoesNotContain(thrown[0], Object.FindObjectsOfType<Asteroid>());
 
         var generator = Object.FindObjectOfType<GeneratorScript>();
-        generator.StartCoroutine(generator.BattleRecursive(0, Object.FindObjectOfType<Volcano>().gameObject, 3));
+        generator.StartCoroutine(generator.ThrowAsteroidsRecursive(0, Object.FindObjectOfType<Volcano>().gameObject, 3));
         Frames(1);
         Assert.DoesNotContain(Object.FindObjectsOfType<Asteroid>(), a => a.transform.position.x == 0);
         Asteroid big = Object.FindObjectsOfType<Asteroid>().Last(a => a.gameObject.name == "BigAsteroid");
