@@ -9,8 +9,8 @@ public class AdsController : MonoBehaviour
 
     private const string ANDROID_GAME_ID = "YOUR_ANDROID_GAME_ID";
     private const string IOS_GAME_ID = "YOUR_IOS_GAME_ID";
-    private const string ADMOB_ANDROID_GAME_ID = "YOUR_ADMOB_ANDROID_INTERSTITIAL_ID";
-    private const string ADMOB_IOS_GAME_ID = "YOUR_ADMOB_IOS_INTERSTITIAL_ID";
+    private const string ADMOB_ANDROID_INTERSTITIAL_ID = "YOUR_ADMOB_ANDROID_INTERSTITIAL_ID";
+    private const string ADMOB_IOS_INTERSTITIAL_ID = "YOUR_ADMOB_IOS_INTERSTITIAL_ID";
     
     // Use this for initialization
     void Awake()
@@ -37,9 +37,9 @@ public class AdsController : MonoBehaviour
                 string gameId = IOS_GAME_ID;
 		#endif
         Advertisement.Initialize(gameId);
-        StartCoroutine(ShowAdsRootine(3.0f));
+        StartCoroutine(ShowAdsRoutine(3.0f));
 	}
-    public IEnumerator ShowAdsRootine(float time)
+    public IEnumerator ShowAdsRoutine(float time)
     {
         yield return new WaitForSeconds(time);
 
@@ -52,9 +52,9 @@ public class AdsController : MonoBehaviour
     private void RequestInterstitialADMOB()
     {
 		#if UNITY_ANDROID
-            string adInterstitialId = ADMOB_ANDROID_GAME_ID;
+            string adInterstitialId = ADMOB_ANDROID_INTERSTITIAL_ID;
 		#elif UNITY_IPHONE
-                string adInterstitialId = ADMOB_IOS_GAME_ID;
+                string adInterstitialId = ADMOB_IOS_INTERSTITIAL_ID;
 		#endif
 
         // Initialize an InterstitialAd.

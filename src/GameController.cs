@@ -29,7 +29,7 @@ public class GameController : MonoBehaviour
 
     void Awake()
     {
-        MakeSingletone();
+        MakeSingleton();
 
         setLevel();
         // Starts at 4 to match a full gauge, so setFuel only swaps the sprite once the fuel ratio
@@ -131,7 +131,7 @@ public class GameController : MonoBehaviour
         SceneManager.LoadScene(GameConstants.SCENE_MAIN_MENU);
     }
 
-    public void MakeSingletone()
+    public void MakeSingleton()
     {
         instance = this;
         // Survives scene loads, so the object and its static reference outlive the gameplay scene.
