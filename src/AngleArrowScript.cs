@@ -3,7 +3,7 @@ using UnityEngine;
 public class AngleArrowScript : MonoBehaviour
 {
     public Transform target;
-    Vector3 zAxis = new Vector3(0.0f, 0.0f, 1.0f);
+    Vector3 zAxis = Vector3.forward;
 
     // Use this for initialization
     void Awake()

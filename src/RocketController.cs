@@ -37,7 +37,7 @@ public class RocketController : MonoBehaviour
     /// <summary>
     /// Rotation axis; in 2D, turning about z tilts the craft left or right.
     /// </summary>
-    private Vector3 zAxis = new Vector3(0, 0, 1);
+    private Vector3 zAxis = Vector3.forward;
     /// <summary>
     /// Degrees turned per frame while a tilt input is held. Turning is about the craft's own
     /// position, because Awake sets target to this transform.
