@@ -142,11 +142,11 @@ public class GameController : MonoBehaviour
     {
         if (GamePreferences.GetIsSoundOn())
         {
-            soundButton.GetComponentInChildren<Text>().text = string.Format("{0} Sound", "V");
+            soundButton.GetComponentInChildren<Text>().text = "V Sound";
         }
         else
         {
-            soundButton.GetComponentInChildren<Text>().text = string.Format(" Sound");
+            soundButton.GetComponentInChildren<Text>().text = " Sound";
         }
     }
 

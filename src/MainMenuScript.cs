@@ -47,13 +47,13 @@ public class MainMenuScript : MonoBehaviour
         if (GamePreferences.GetIsSoundOn())
         {
             GamePreferences.SetIsSoundOn(false);
-            soundButton.GetComponentInChildren<Text>().text = string.Format(" Sound");
+            soundButton.GetComponentInChildren<Text>().text = " Sound";
         }
         else
         {
 
             GamePreferences.SetIsSoundOn(true);
-            soundButton.GetComponentInChildren<Text>().text = string.Format("{0} Sound", "V");
+            soundButton.GetComponentInChildren<Text>().text = "V Sound";
         }
     }
 }
