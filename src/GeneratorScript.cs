@@ -197,12 +197,12 @@ public class GeneratorScript : MonoBehaviour
         int forceY = UnityEngine.Random.Range(50, 80);
 
         int forceAll = UnityEngine.Random.Range(50, 90);
-        Vector3 dir = new Vector3(volkano.transform.position.x + forceX, volkano.transform.position.y + forceY);
+        Vector3 dir = new Vector3(forceX, forceY);
 
         rb.AddForce(dir * forceAll);
 
         rb.MoveRotation(rb.rotation * 5f * Time.deltaTime);
-        yield return StartCoroutine(ThrowAsteroidsRecursive(time, volkano, volcanoType));
+        StartCoroutine(ThrowAsteroidsRecursive(time, volkano, volcanoType));
     }
 
     private void GenerateRoomIfRequired()

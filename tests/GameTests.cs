@@ -229,10 +229,14 @@ public class GameTests
         Assert.DoesNotContain(thrown[0], Object.FindObjectsOfType<Asteroid>());
 
         var generator = Object.FindObjectOfType<GeneratorScript>();
-        generator.StartCoroutine(generator.ThrowAsteroidsRecursive(0, Object.FindObjectOfType<Volcano>().gameObject, 3));
+        GameObject volcano = Object.FindObjectOfType<Volcano>().gameObject;
+        volcano.transform.position = new Vector3(200, volcano.transform.position.y);
+        generator.StartCoroutine(generator.ThrowAsteroidsRecursive(0, volcano, 3));
         Frames(1);
         Assert.DoesNotContain(Object.FindObjectsOfType<Asteroid>(), a => a.transform.position.x == 0);
         Asteroid big = Object.FindObjectsOfType<Asteroid>().Last(a => a.gameObject.name == "BigAsteroid");
+        Frames(1);
+        Assert.True(big.GetComponent<Rigidbody2D>().velocity.x < 0);
         big.transform.position = new Vector3(0, -200);
         Frames(52);
         Assert.DoesNotContain(big, Object.FindObjectsOfType<Asteroid>());
