@@ -35,6 +35,8 @@ public class AdsController : MonoBehaviour
             string gameId = ANDROID_GAME_ID;
 		#elif UNITY_IPHONE
                 string gameId = IOS_GAME_ID;
+		#else
+                string gameId = "unexpected_platform";
 		#endif
         Advertisement.Initialize(gameId);
         StartCoroutine(ShowAdsRoutine(3.0f));
@@ -55,6 +57,8 @@ public class AdsController : MonoBehaviour
             string adInterstitialId = ADMOB_ANDROID_INTERSTITIAL_ID;
 		#elif UNITY_IPHONE
                 string adInterstitialId = ADMOB_IOS_INTERSTITIAL_ID;
+		#else
+                string adInterstitialId = "unexpected_platform";
 		#endif
 
         // Initialize an InterstitialAd.
