@@ -222,13 +222,13 @@ public class RocketController : MonoBehaviour
     {
         // Thrust rises by 0.1 per frame while held, so going from 0 to 60 takes about 600 frames.
         if (jetpackForce < MAX_ENGINE_FORCE)
-            jetpackForce += ADD_ENGINE_FORCE;
+            jetpackForce = Mathf.Min(jetpackForce + ADD_ENGINE_FORCE, MAX_ENGINE_FORCE);
     }
 
     public void minusEngineForce()
     {
         if (jetpackForce > 0)
-            jetpackForce -= ADD_ENGINE_FORCE;
+            jetpackForce = Mathf.Max(jetpackForce - ADD_ENGINE_FORCE, 0);
     }
 
     public void updateUI()
