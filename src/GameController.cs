@@ -133,8 +133,13 @@ public class GameController : MonoBehaviour
 
     public void MakeSingleton()
     {
+        if (instance != null)
+        {
+            Destroy(instance.gameObject);
+        }
         instance = this;
-        // Survives scene loads, so the object and its static reference outlive the gameplay scene.
+        // Survives scene loads until the next gameplay scene's controller replaces it, so only one
+        // is kept.
         DontDestroyOnLoad(gameObject);
     }
 

@@ -16,7 +16,7 @@ namespace UnityEngine
         /// <summary>Copies a GameObject, its children and its components' field values, then sends Awake.</summary>
         public static T Instantiate<T>(T original) where T : Object => (T)(Object)EngineHost.Clone((GameObject)(Object)original);
 
-        public static void Destroy(Object obj, float t) => EngineHost.Destroy((GameObject)obj, t);
+        public static void Destroy(Object obj, float t = 0) => EngineHost.Destroy((GameObject)obj, t);
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
