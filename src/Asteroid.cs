@@ -32,7 +32,7 @@ public class Asteroid : MonoBehaviour
     {
         // An asteroid that falls below y = -100 goes through the same removal path as one that
         // hits a wall.
-        if (transform.position.y < -100.0f)
+        if (transform.position.y < -100.0f && !anim.GetBool(GameConstants.ANIM_IS_DEAD))
         {
             DestroyAsteroid();
         }
