@@ -34,34 +34,33 @@ public class BackgroundScript : MonoBehaviour
         int levels = GameConstants.COUNT_BGS;
 
         // The index is zero-based, so level 1 gives 0 and BG_1. Values 0 to 6 match the direct
-        // comparisons. Later values rely on the modulo tests: 14 is a multiple of 7 and gets BG_1,
-        // and 8 is a multiple of 8 and gets BG_2. If no branch matches, the sprite set in the
-        // scene stays.
-        if (levelForBg == 0 || levelForBg % (levels) == 0)
+        // comparisons. Later values cycle through the backgrounds by the remainder: 7 and 14 get
+        // BG_1, and 8 and 15 get BG_2.
+        if (levelForBg == 0 || levelForBg % levels == 0)
         {
             sr.sprite = BG_1;
         }
-        else if (levelForBg == 1 || levelForBg % (levels + 1) == 0)
+        else if (levelForBg == 1 || levelForBg % levels == 1)
         {
             sr.sprite = BG_2;
         }
-        else if (levelForBg == 2 || levelForBg % (levels + 2) == 0)
+        else if (levelForBg == 2 || levelForBg % levels == 2)
         {
             sr.sprite = BG_3;
         }
-        else if (levelForBg == 3 || levelForBg % (levels + 3) == 0)
+        else if (levelForBg == 3 || levelForBg % levels == 3)
         {
             sr.sprite = BG_4;
         }
-        else if (levelForBg == 4 || levelForBg % (levels + 4) == 0)
+        else if (levelForBg == 4 || levelForBg % levels == 4)
         {
             sr.sprite = BG_5;
         }
-        else if (levelForBg == 5 || levelForBg % (levels + 5) == 0)
+        else if (levelForBg == 5 || levelForBg % levels == 5)
         {
             sr.sprite = BG_6;
         }
-        else if (levelForBg == 6 || levelForBg % (levels + 6) == 0)
+        else if (levelForBg == 6 || levelForBg % levels == 6)
         {
             sr.sprite = BG_7;
         }
